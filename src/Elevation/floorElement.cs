@@ -1,0 +1,10 @@
+using Autodesk.Revit.DB;
+
+namespace Elevation
+{
+    class floorElement
+    {
+        public Element elem;
+        public Solid solid;
+    }
+}
