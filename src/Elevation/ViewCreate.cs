@@ -278,7 +278,6 @@ namespace Elevation
                         XYZ pnt1 = listPoints.ElementAt(i);
                         XYZ vector = listPoints.ElementAt(i + 1) - pnt1;
 
-                        BoundingBoxXYZ box = space.get_BoundingBox(null);
                         double xMin = vector.GetLength() / 2;
                         XYZ middlePoint = pnt1 + 0.5 * vector;
                         double depth = listOfSegmentsDepth.ElementAt(i);
@@ -382,7 +381,6 @@ namespace Elevation
                         XYZ pnt1 = listPoints.Last();
                         XYZ vector = listPoints.First() - pnt1;
 
-                        BoundingBoxXYZ box = space.get_BoundingBox(null);
 
                         double xMin = vector.GetLength() / 2;
                         XYZ middlePoint = pnt1 + 0.5 * vector;

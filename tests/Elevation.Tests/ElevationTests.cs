@@ -1,0 +1,90 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Xunit;
+
+namespace Elevation.Tests
+{
+    public class ElevationTests
+    {
+        static readonly string dir = AppDomain.CurrentDomain.BaseDirectory;
+
+        //запускает команду на sample.xml и отвечает в окне настроек, как пользователь
+        static Result Run(UIDocument uidoc, Action<SettingsForm> answer)
+        {
+            EventHandler idle = null;
+            idle = (s, e) =>
+            {
+                SettingsForm form = Application.OpenForms.OfType<SettingsForm>().FirstOrDefault();
+                if (form == null) return;
+                Application.Idle -= idle;
+                answer(form);
+            };
+            Application.Idle += idle;
+            string message = "";
+            return new ViewCreate().Execute(new ExternalCommandData { Application = new UIApplication { ActiveUIDocument = uidoc } }, ref message, new ElementSet());
+        }
+
+        static UIDocument Sample() => RevitHost.Program.Load(Path.Combine(dir, "sample.xml"));
+
+        //сечения, созданные командой
+        static ViewSection[] Created(Document doc) => doc.Elements.OfType<ViewSection>().Where(v => v.CropBox != null).ToArray();
+
+        static double[] Mm(XYZ p) => new[] { p.X, p.Y, p.Z }.Select(c => Math.Round(c * 304.8, 3)).ToArray();
+
+        [Fact]
+        public void ManifestLoadsApplicationWithIcon()
+        {
+            XElement addin = XElement.Load(Path.Combine(dir, "Elevation.addin")).Element("AddIn");
+            Assert.Equal("Application", (string)addin.Attribute("Type"));
+            Type type = Assembly.LoadFrom(Path.Combine(dir, (string)addin.Element("Assembly"))).GetType((string)addin.Element("FullClassName"));
+            Assert.True(typeof(IExternalApplication).IsAssignableFrom(type));
+            Assert.NotNull(Properties.Resources.wallblue);
+        }
+
+        [Fact]
+        public void LevelSectionsFitBetweenFloors()
+        {
+            UIDocument uidoc = Sample();
+            Document doc = uidoc.Document;
+            Assert.Equal(Result.Succeeded, Run(uidoc, f => { f.rb2.Checked = true; f.templatesList.SelectedIndex = 1; f.AcceptButton.PerformClick(); }));
+            ViewSection[] created = Created(doc);
+            Assert.Equal(new[] { "Офис 101 2-3", "Офис 101 3-4", "Офис 101 4-1",
+                "Коридор 102 1-2", "Коридор 102 2-3", "Коридор 102 3-4", "Коридор 102 4-5", "Коридор 102 5-6", "Коридор 102 6-1" }, created.Select(v => v.Name));
+            Assert.All(created, v => Assert.Equal("Развертки", doc.GetElement(v.ViewTemplateId).Name));
+            BoundingBoxXYZ box = created[0].CropBox;
+            Assert.Equal(new double[] { 6000, 2000, 0 }, Mm(box.Transform.Origin));
+            Assert.Equal(new double[] { -2000, -100, -300 }, Mm(box.Min));
+            Assert.Equal(new double[] { 2000, 3100, 150 }, Mm(box.Max));
+
+            Assert.Equal(Result.Succeeded, Run(uidoc, f => f.AcceptButton.PerformClick()));
+            Assert.Equal(created.Length, Created(doc).Length);
+        }
+
+        [Fact]
+        public void ScopeSelectedOrAll()
+        {
+            UIDocument selected = Sample();
+            Run(selected, f => { Assert.True(f.rb1.Checked); f.AcceptButton.PerformClick(); });
+            Assert.Equal(new[] { "Офис 101 2-3", "Офис 101 3-4", "Офис 101 4-1" }, Created(selected.Document).Select(v => v.Name));
+
+            UIDocument all = Sample();
+            Run(all, f => { f.rb3.Checked = true; f.AcceptButton.PerformClick(); });
+            Assert.Equal(13, Created(all.Document).Length);
+            Assert.Contains("Холл 201 4-1", Created(all.Document).Select(v => v.Name));
+        }
+
+        [Fact]
+        public void CancelCreatesNothing()
+        {
+            UIDocument uidoc = Sample();
+            Assert.Equal(Result.Cancelled, Run(uidoc, f => f.CancelButton.PerformClick()));
+            Assert.Empty(Created(uidoc.Document));
+        }
+    }
+}
