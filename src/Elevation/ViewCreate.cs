@@ -488,8 +488,19 @@ namespace Elevation
                 }
                if (SF.placeOnSheets.Checked)
                 {
+                    int sheetNumber = int.Parse(SF.startSheetNumber.Text);
                     foreach(List<ViewSection> viewS in viewSSecs)
                     {
+                        ViewSheet sheet = ViewSheet.Create(doc, ElementId.InvalidElementId);
+                        sheet.SheetNumber = (sheetNumber++).ToString();
+                        //виды пространства на листе слева направо
+                        double x = 0;
+                        foreach (ViewSection secView in viewS)
+                        {
+                            double width = (secView.CropBox.Max.X - secView.CropBox.Min.X) / secView.Scale;
+                            Viewport.Create(doc, sheet.Id, secView.Id, new XYZ(x + width / 2, 0, 0));
+                            x += width;
+                        }
                     }
 
                 }

@@ -80,6 +80,21 @@ namespace Elevation.Tests
         }
 
         [Fact]
+        public void SheetPerSpaceFromStartNumber()
+        {
+            UIDocument uidoc = Sample();
+            Document doc = uidoc.Document;
+            Run(uidoc, f => { f.rb2.Checked = true; f.placeOnSheets.Checked = true; f.startSheetNumber.Text = "5"; f.AcceptButton.PerformClick(); });
+            Viewport[] ports = doc.Elements.OfType<Viewport>().ToArray();
+            Assert.Equal(new[] { "5", "6" }, doc.Elements.OfType<ViewSheet>().Select(s => s.SheetNumber));
+            foreach (ViewSheet sheet in doc.Elements.OfType<ViewSheet>())
+                Assert.Equal(Created(doc).Where(v => v.Name.StartsWith(sheet.SheetNumber == "5" ? "Офис" : "Коридор")).Select(v => v.Id),
+                    ports.Where(p => p.SheetId.Equals(sheet.Id)).Select(p => p.ViewId));
+            //сечения офиса шириной 4000, 6000 и 4000 мм в масштабе 1:100 стоят вплотную
+            Assert.Equal(new double[] { 20, 70, 120 }, ports.Take(3).Select(p => Mm(p.GetBoxCenter())[0]));
+        }
+
+        [Fact]
         public void CancelCreatesNothing()
         {
             UIDocument uidoc = Sample();
