@@ -39,9 +39,7 @@ namespace RevitHost
                     Console.WriteLine("Панель \"" + panel.Name + "\": кнопка \"" + button.Text + "\" -> " + button.ClassName);
 
             int before = doc.Elements.Count;
-            string message = "";
-            Result result = new ViewCreate().Execute(new ExternalCommandData { Application = new UIApplication { ActiveUIDocument = uidoc } }, ref message, new ElementSet());
-            Console.WriteLine("Результат: " + result);
+            Console.WriteLine("Результат: " + Press(uidoc));
             foreach (ViewSection view in doc.Elements.Skip(before).OfType<ViewSection>())
             {
                 BoundingBoxXYZ box = view.CropBox;
@@ -52,6 +50,13 @@ namespace RevitHost
                 Console.WriteLine("Лист " + sheet.SheetNumber + ": " + string.Join(", ", doc.Elements.OfType<Viewport>().Where(v => v.SheetId.Equals(sheet.Id))
                     .Select(v => doc.GetElement(v.ViewId).Name + " (центр " + Text(v.GetBoxCenter()) + ")")));
             Console.WriteLine("Завершение: " + app.OnShutdown(uiapp));
+        }
+
+        //нажатие кнопки "Развертка стен" в открытом документе
+        public static Result Press(UIDocument uidoc)
+        {
+            string message = "";
+            return new ViewCreate().Execute(new ExternalCommandData { Application = new UIApplication { ActiveUIDocument = uidoc } }, ref message, new ElementSet());
         }
 
         //точка в мм или направление (scale = 1)

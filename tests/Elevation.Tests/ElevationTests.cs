@@ -26,8 +26,7 @@ namespace Elevation.Tests
                 answer(form);
             };
             Application.Idle += idle;
-            string message = "";
-            return new ViewCreate().Execute(new ExternalCommandData { Application = new UIApplication { ActiveUIDocument = uidoc } }, ref message, new ElementSet());
+            return RevitHost.Program.Press(uidoc);
         }
 
         static UIDocument Sample() => RevitHost.Program.Load(Path.Combine(dir, "sample.xml"));
