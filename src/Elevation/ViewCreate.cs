@@ -63,7 +63,7 @@ namespace Elevation
             foreach (Level lvl in lvlCollect)
             {
                 SF.combolvl.Items.Add(lvl.Name);
-                if (doc.ActiveView.GenLevel!=null&&lvl.Name==doc.ActiveView.GenLevel.Name)                
+                if (SF.combolvl.SelectedItem==null||doc.ActiveView.GenLevel!=null&&lvl.Name==doc.ActiveView.GenLevel.Name)                
                 {
                     SF.combolvl.SelectedItem = SF.combolvl.Items[SF.combolvl.Items.Count-1];
 
@@ -76,6 +76,7 @@ namespace Elevation
             else
             {
                 SF.rb2.Checked = true;
+                SF.rb1.Enabled = false;
             }
             SF.offSet.Text = "300";
 

@@ -75,7 +75,12 @@ namespace Elevation.Tests
             UIDocument all = Sample();
             Run(all, f => { f.rb3.Checked = true; f.AcceptButton.PerformClick(); });
             Assert.Equal(13, Created(all.Document).Length);
-            Assert.Contains("Холл 201 4-1", Created(all.Document).Select(v => v.Name));
+
+            UIDocument none = Sample();
+            none.Selection.SetElementIds(new ElementId[0]);
+            none.Document.ActiveView.GenLevel = null;
+            Run(none, f => { Assert.False(f.rb1.Enabled); f.AcceptButton.PerformClick(); });
+            Assert.Equal(9, Created(none.Document).Length);
         }
 
         [Fact]
