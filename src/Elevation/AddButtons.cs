@@ -25,8 +25,7 @@ namespace Elevation
             buttonData1.LongDescription = "";
             buttonData1.LargeImage = btmpSrs;
             
-            PushButtonData myButtonData1 = buttonData1;
-            rp.AddItem(myButtonData1);
+            rp.AddItem(buttonData1);
             return Result.Succeeded;
         }
         public Result OnShutdown(UIControlledApplication application)

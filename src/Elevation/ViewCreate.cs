@@ -4,7 +4,6 @@ using System.Linq;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using Autodesk.Revit.UI.Selection;
 
 namespace Elevation
 {
@@ -46,7 +45,6 @@ namespace Elevation
             FilteredElementCollector col5 = new FilteredElementCollector(doc);
             col5.OfClass(typeof(ViewFamilyType));
             ViewFamilyType viewFamilyType1 = null;
-            string sectNumbers = "";
             foreach (ViewFamilyType vft1 in col5)
             {
                 if (vft1.ViewFamily == ViewFamily.Section)
@@ -57,7 +55,6 @@ namespace Elevation
             }
 
 
-            Selection sel = UIdoc.Selection;
             ICollection<ElementId> selectedIds = UIdoc.Selection.GetElementIds();
             FilteredElementCollector lvlCollect = new FilteredElementCollector(doc).OfClass(typeof(Level));
             foreach (Level lvl in lvlCollect)
@@ -135,7 +132,7 @@ namespace Elevation
                 }
 
 
-                LogicalAndFilter lf = new LogicalAndFilter((ElementFilter)categoryFilter, (ElementFilter)oes);
+                LogicalAndFilter lf = new LogicalAndFilter(categoryFilter, oes);
                 MEPSpaceCollector = new FilteredElementCollector(doc).WherePasses(lf);
             }
             if (SF.rb3.Checked)
@@ -149,9 +146,8 @@ namespace Elevation
     
             FilteredElementCollector addCol2 = new FilteredElementCollector(doc);
             addCol2.OfClass(typeof(RevitLinkInstance));
-            foreach (Element el in addCol2)
+            foreach (RevitLinkInstance rli in addCol2)
             {
-                RevitLinkInstance rli = (RevitLinkInstance)el;
                 if (rli.GetLinkDocument() == null)
                 {
                     continue;
@@ -177,7 +173,7 @@ namespace Elevation
             ElementId templElement = null;
             if (SF.templatesList.SelectedItem.ToString()!=null&&SF.templatesList.SelectedItem.ToString()!="Нет")
             {
-                templElement = listViewMan.FirstOrDefault((Func<View, bool>)(tm=>tm.Name==SF.templatesList.SelectedItem.ToString())).Id;
+                templElement = listViewMan.FirstOrDefault(tm=>tm.Name==SF.templatesList.SelectedItem.ToString()).Id;
             }
 
             //наполняем список всех будущих видов
@@ -251,10 +247,6 @@ namespace Elevation
                     //проверяем есть ли виды уже с такими именами чтобы не создавать их вновь
                     FilteredElementCollector col4 = new FilteredElementCollector(doc);
                     col4.OfClass(typeof(ViewSection));
-                    foreach (ViewSection vs in col4)
-                    {
-                        sectNumbers += vs.Name+"; ";
-                    }
                     
                     //основные расчеты размеров боксов
                     bool normnaming = true;
