@@ -85,7 +85,7 @@ namespace Elevation
 
             FilteredElementCollector viewTemplates = new FilteredElementCollector(doc);
             IList<Element> vtmps = viewTemplates.OfCategory(BuiltInCategory.OST_Views).ToElements();
-            List<View> listViewMan = new List<View>();
+            List<View> listTemplates = new List<View>();
             SF.templatesList.Items.Add("Нет");
             foreach (Element vtmp in vtmps)
             {
@@ -94,7 +94,7 @@ namespace Elevation
                 {
                     if (viewTmp.IsTemplate)
                     {
-                        listViewMan.Add(viewTmp);
+                        listTemplates.Add(viewTmp);
                         SF.templatesList.Items.Add(viewTmp.Name);
                     }
                 }
@@ -122,17 +122,17 @@ namespace Elevation
             if (SF.rb2.Checked)
             {
                 ElementCategoryFilter categoryFilter = new ElementCategoryFilter(BuiltInCategory.OST_MEPSpaces);
-                ElementLevelFilter oes = null;
+                ElementLevelFilter levelFilter = null;
                 foreach (Level lvl in lvlCollect)
                 {
                     if (lvl.Name==SF.combolvl.SelectedItem.ToString())
                     {
-                        oes = new ElementLevelFilter(lvl.Id);
+                        levelFilter = new ElementLevelFilter(lvl.Id);
                     }
                 }
 
 
-                LogicalAndFilter lf = new LogicalAndFilter(categoryFilter, oes);
+                LogicalAndFilter lf = new LogicalAndFilter(categoryFilter, levelFilter);
                 MEPSpaceCollector = new FilteredElementCollector(doc).WherePasses(lf);
             }
             if (SF.rb3.Checked)
@@ -173,7 +173,7 @@ namespace Elevation
             ElementId templElement = null;
             if (SF.templatesList.SelectedItem.ToString()!=null&&SF.templatesList.SelectedItem.ToString()!="Нет")
             {
-                templElement = listViewMan.FirstOrDefault(tm=>tm.Name==SF.templatesList.SelectedItem.ToString()).Id;
+                templElement = listTemplates.FirstOrDefault(tm=>tm.Name==SF.templatesList.SelectedItem.ToString()).Id;
             }
 
             //наполняем список всех будущих видов
@@ -216,9 +216,9 @@ namespace Elevation
                     foreach (Curve crv in listCurve)
                     {                       
                         listPoints.Add(crv.GetEndPoint(0));                      
-                        XYZ vect = (crv.GetEndPoint(1)-crv.GetEndPoint(0))*0.5+crv.GetEndPoint(0);
+                        XYZ chordMiddle = (crv.GetEndPoint(1)-crv.GetEndPoint(0))*0.5+crv.GetEndPoint(0);
                         
-                        listOfSegmentsDepth.Add((crv.Evaluate(0.5, true) - vect).GetLength());
+                        listOfSegmentsDepth.Add((crv.Evaluate(0.5, true) - chordMiddle).GetLength());
                     }
                     
 
