@@ -276,7 +276,7 @@ namespace Elevation
                         double depth = listOfSegmentsDepth.ElementAt(i);
                         double yMin = box.Min.Z - middlePoint.Z;
                         double yMax = box.Max.Z - middlePoint.Z;
-                        XYZ minPoint = new XYZ(-xMin, yMin, -double.Parse(SF.offSet.Text) / 304.8);
+                        XYZ minPoint = new XYZ(-xMin, yMin, -UnitUtils.ConvertToInternalUnits(double.Parse(SF.offSet.Text), DisplayUnitType.DUT_MILLIMETERS));
                         XYZ maxPoint = new XYZ(xMin, yMax, depth + UnitUtils.ConvertToInternalUnits(150, DisplayUnitType.DUT_MILLIMETERS));
                         XYZ viewDirection = vector.Normalize();
                         XYZ viewUp = XYZ.BasisZ;
@@ -382,7 +382,7 @@ namespace Elevation
                        
                         double yMin = box.Min.Z - middlePoint.Z;
                         double yMax = box.Max.Z - middlePoint.Z;
-                        XYZ minPoint = new XYZ(-xMin, yMin, -double.Parse(SF.offSet.Text) / 304.8);
+                        XYZ minPoint = new XYZ(-xMin, yMin, -UnitUtils.ConvertToInternalUnits(double.Parse(SF.offSet.Text), DisplayUnitType.DUT_MILLIMETERS));
                         XYZ maxPoint = new XYZ(xMin, yMax, depth + UnitUtils.ConvertToInternalUnits(150, DisplayUnitType.DUT_MILLIMETERS));
 
                         XYZ viewDirection = vector.Normalize();
